@@ -37,13 +37,15 @@ namespace CSGOApp
                 _cmbSkins = cmbSkinR;
             _cmbSkins.Items.Clear();
 
-            // Every line of the skin file must contain " | "; on a line without it, IndexOf
-            // returns -1 and Substring throws.
+            // A line without " | ", such as the empty first line that Market.SaveToFile leaves in
+            // a new skin file, is skipped.
             StreamReader sr = new StreamReader(skinFilePath);
             string files;
             while ((files = sr.ReadLine()) != null)
             {
                 int iend = files.IndexOf(" | ");
+                if (iend < 0)
+                    continue;
                 string weaponName = files.Substring(0, iend);
                 string skinName = files.Substring(iend + 3);
                 if (_weaponName == weaponName)
