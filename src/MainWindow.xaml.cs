@@ -32,6 +32,7 @@ namespace CSGOApp
         public static string skinFilePath = Directory.GetCurrentDirectory() + @"\Skins.txt";
         public static string settingsFilePath = Directory.GetCurrentDirectory() + @"\Settings.txt";
         public static string friendsFilePath = Directory.GetCurrentDirectory() + @"\Friends.txt";
+        public static string weaponFilePath = Directory.GetCurrentDirectory() + @"\Weapons.txt";
 
         private List<Btn> btns = new List<Btn>();
         

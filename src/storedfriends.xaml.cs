@@ -42,21 +42,7 @@ namespace CSGOApp
                         // The back-reference lets the control use this page, for example to reload
                         // the list.
                         friendControl.storedFriends = this;
-                        friendControl.friend.username = _friend.username;
-                        friendControl.friend.steamID = _friend.steamID;
-                        friendControl.friend.iconURL = _friend.iconURL;
-                        friendControl.friend.profileURL = _friend.profileURL;
-                        friendControl.CheckFriends();
-                        friendControl.txtName.Text = _friend.username;
-                        friendControl.imgProfile.Source = ImageFromUrl(_friend.iconURL);
-                        // The handler captures this loop's _friend, so each button opens its own
-                        // profile.
-                        friendControl.btnSteamPage.Click += (s, e) => System.Diagnostics.Process.Start(_friend.profileURL);
-                        friendControl.btnSteamID.Click += (s, e) =>
-                        {
-                            Clipboard.SetText(_friend.steamID);
-                            friendControl.btnSteamID.Content = "Link Copied";
-                        };
+                        friendControl.ShowFriend(_friend);
 
                         friendsGrid.Children.Add(friendControl);
                     }
