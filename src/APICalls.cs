@@ -120,7 +120,7 @@ namespace CSGOApp
             {
                 price = JObject.Parse(Request("/market/priceoverview/?currency=" + _currency + "&appid=730&market_hash_name=" + Uri.EscapeDataString(_marketHashName)));
             }
-            catch (WebException)
+            catch
             {
                 return new Tuple<string, string>(null, "r");
             }
