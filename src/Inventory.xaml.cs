@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using static CSGOApp.APICalls;
-using static CSGOApp.MainWindow;
 
 namespace CSGOApp
 {
@@ -20,7 +18,7 @@ namespace CSGOApp
         }
 
         /// <summary>
-        /// Shows only the skins of the inventory, one tile each, as InvCompare fills its tiles.
+        /// Shows only the skins of the inventory, one tile each.
         /// </summary>
         private void LoadInventory()
         {
@@ -42,13 +40,7 @@ namespace CSGOApp
             foreach (Item _item in inv)
             {
                 InvItemControl _invItem = new InvItemControl();
-                _invItem.txtName.Text = _item.itemName;
-                _invItem.imgSkin.Source = _item.img;
-                _invItem.imgBg.Background = new SolidColorBrush(GetSkinRarityColour(_item.rarity));
-                _invItem.txtCondition.Text = _item.condition;
-                _invItem.Width = 200;
-                _invItem.Height = 200;
-                _invItem.Margin = new Thickness(10);
+                _invItem.ShowItem(_item);
                 itemGrid.Children.Add(_invItem);
             }
         }

@@ -78,16 +78,10 @@ namespace CSGOApp
             foreach (Item _item in inv)
             {
                 InvItemControl _invItem = new InvItemControl();
-                _invItem.txtName.Text = _item.itemName;
-                _invItem.imgSkin.Source = _item.img;
+                _invItem.ShowItem(_item);
                 // The rarity brush is kept in the closure so deselecting can restore the original
                 // background.
-                SolidColorBrush _rarityColour = new SolidColorBrush(GetSkinRarityColour(_item.rarity));
-                _invItem.imgBg.Background = _rarityColour;
-                _invItem.txtCondition.Text = _item.condition;
-                _invItem.Width = 200;
-                _invItem.Height = 200;
-                _invItem.Margin = new Thickness(10);
+                SolidColorBrush _rarityColour = (SolidColorBrush)_invItem.imgBg.Background;
 
                 _invItem.MouseDown += (s, e) =>
                 {
