@@ -49,11 +49,12 @@ namespace CSGOApp
         }
 
         /// <summary>
-        /// Throws a WebException when Steam answers with an error status.
+        /// Gives the text at _url; throws a WebException when the server answers with an error
+        /// status.
         /// </summary>
-        private static string Request(string _path)
+        public static string Request(string _url)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(steamURL + _path);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(_url);
             request.Method = "GET";
             request.UserAgent = "Mozilla/5.0 (Windows NT 6.1; Win64; x64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/58.0.3029.110 Safari/537.36";
             request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
@@ -75,7 +76,7 @@ namespace CSGOApp
             JObject inv;
             try
             {
-                inv = JObject.Parse(Request("/inventory/" + _steamID + "/730/2?l=english&count=5000"));
+                inv = JObject.Parse(Request(steamURL + "/inventory/" + _steamID + "/730/2?l=english&count=5000"));
             }
             catch
             {
@@ -118,7 +119,7 @@ namespace CSGOApp
             JObject price;
             try
             {
-                price = JObject.Parse(Request("/market/priceoverview/?currency=" + _currency + "&appid=730&market_hash_name=" + Uri.EscapeDataString(_marketHashName)));
+                price = JObject.Parse(Request(steamURL + "/market/priceoverview/?currency=" + _currency + "&appid=730&market_hash_name=" + Uri.EscapeDataString(_marketHashName)));
             }
             catch
             {
@@ -150,7 +151,7 @@ namespace CSGOApp
         {
             try
             {
-                JObject listing = JObject.Parse(Request("/market/listings/730/" + Uri.EscapeDataString(_marketHashName) + "/render/?start=0&count=1&currency=1&format=json"));
+                JObject listing = JObject.Parse(Request(steamURL + "/market/listings/730/" + Uri.EscapeDataString(_marketHashName) + "/render/?start=0&count=1&currency=1&format=json"));
                 // The assets are nested by app, context and asset id; an item without listings has
                 // an empty array instead.
                 JToken asset = ((JObject)listing["assets"]["730"]["2"]).Properties().First().Value;
@@ -169,7 +170,7 @@ namespace CSGOApp
         {
             try
             {
-                XElement profile = XElement.Parse(Request("/profiles/" + _steamID + "/?xml=1"));
+                XElement profile = XElement.Parse(Request(steamURL + "/profiles/" + _steamID + "/?xml=1"));
                 if (profile.Name != "profile")
                     return null;
                 return new Friend
@@ -195,7 +196,7 @@ namespace CSGOApp
             XElement friendsList;
             try
             {
-                friendsList = XElement.Parse(Request("/profiles/" + _steamID + "/friends/?xml=1"));
+                friendsList = XElement.Parse(Request(steamURL + "/profiles/" + _steamID + "/friends/?xml=1"));
             }
             catch
             {

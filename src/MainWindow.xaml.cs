@@ -63,20 +63,7 @@ namespace CSGOApp
             var text = "";
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://updates.example/CSGOapp/master/README.md");
-                request.Method = "GET";
-                request.UserAgent = "Mozilla/5.0 (Windows NT 6.1; Win64; x64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/58.0.3029.110 Safari/537.36";
-                request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-                HttpWebResponse myResponse = (HttpWebResponse)request.GetResponse();
-
-                text = string.Empty;
-                using (Stream stream = myResponse.GetResponseStream())
-                {
-                    using (StreamReader reader = new StreamReader(stream))
-                    {
-                        text = reader.ReadToEnd();
-                    }
-                }
+                text = APICalls.Request("https://updates.example/CSGOapp/master/README.md");
             }
             catch { }
 
