@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -67,6 +68,8 @@ namespace CSGOApp
         /// </summary>
         public void GetInv1()
         {
+            // The old tiles are forms of their own, so they are disposed as well as removed.
+            pnlInventory1.Controls.Cast<Control>().ToList().ForEach(c => c.Dispose());
             pnlInventory1.Controls.Clear();
             string url = "https://steamcommunity.com/inventory/";
             string inventory = string.Empty;
@@ -97,15 +100,19 @@ namespace CSGOApp
             }
             catch (Exception a)
             {
-                // Errors are matched by the text of the exception. Any other failure shows no
-                // message and leaves inventory empty.
+                // Errors are matched by the text of the exception. Any other failure shows its
+                // message. Each leaves inventory empty.
                 if (a.ToString().Contains("Internal Server"))
                 {
                     MessageBox.Show("Server Error, Try openeing your inventory in your web browser");
                 }
-                if (a.ToString().Contains("Not Found"))
+                else if (a.ToString().Contains("Not Found"))
                 {
                     MessageBox.Show("SteamID Incorrect");
+                }
+                else
+                {
+                    MessageBox.Show("Could not get the inventory: " + a.Message);
                 }
             }
 
@@ -123,8 +130,7 @@ namespace CSGOApp
             try
             {
                 // The loop has no exit condition. It ends when IndexOf returns -1 and Substring
-                // throws, and the empty catch below swallows that, so no items from a failed fetch
-                // is also silent.
+                // throws, and the empty catch below swallows that.
                 while (true)
                 {
                     start = inventory.IndexOf("\"name\"", end);
@@ -151,12 +157,12 @@ namespace CSGOApp
                         int length3 = (end3 - 32) - start3;
                         string rarity = inventory.Substring(start3 + 29, length3);
 
-                        if (!item.Contains("Case") && !item.Contains("Graffiti")) //Some items like graffiti for some reason return wear rarity so need to blank them out so they aren't added to the inventory list
+                        // Only an "Exterior:" between this item's icon and its name is its own, so
+                        // an item without one, such as a sticker or an agent, gets the sentinel.
+                        start4 = inventory.IndexOf("Exterior:", end2);
+                        if (start4 >= 0 && start4 < start && !item.Contains("Case") && !item.Contains("Graffiti")) //Some items like graffiti for some reason return wear rarity so need to blank them out so they aren't added to the inventory list
                         {
-                            // This searches from end2, so it finds the first "Exterior:" after
-                            // this item's icon, which can belong to a later item if this one has
-                            // none. The 10 skips "Exterior:" and the space after it.
-                            start4 = inventory.IndexOf("Exterior:", end2);
+                            // The 10 skips "Exterior:" and the space after it.
                             end4 = inventory.IndexOf("\"", start4);
                             int length4 = (end4 - start4 - 10);
                             wear = inventory.Substring(start4 + 10, length4);
@@ -168,7 +174,7 @@ namespace CSGOApp
                             wear = "NULL";
                         }
 
-                        if (wear != "NULL" || !item.Contains("Music"))
+                        if (wear != "NULL" && !item.Contains("Music"))
                         {
                             CompareItem1 childForm = new CompareItem1();
                             childForm.item = item;
@@ -196,6 +202,8 @@ namespace CSGOApp
         /// </summary>
         public void GetInv2()
         {
+            // The old tiles are forms of their own, so they are disposed as well as removed.
+            pnlInventory2.Controls.Cast<Control>().ToList().ForEach(c => c.Dispose());
             pnlInventory2.Controls.Clear();
             string url = "https://steamcommunity.com/inventory/";
             string inventory = string.Empty;
@@ -228,9 +236,13 @@ namespace CSGOApp
                 {
                     MessageBox.Show("Server Error, Try openeing your inventory in your web browser");
                 }
-                if (a.ToString().Contains("Not Found"))
+                else if (a.ToString().Contains("Not Found"))
                 {
                     MessageBox.Show("SteamID Incorrect");
+                }
+                else
+                {
+                    MessageBox.Show("Could not get the inventory: " + a.Message);
                 }
             }
 
@@ -265,9 +277,9 @@ namespace CSGOApp
                         int length3 = (end3 - 32) - start3;
                         string rarity = inventory.Substring(start3 + 29, length3);
 
-                        if (!item.Contains("Case") && !item.Contains("Graffiti")) //Some items like graffiti for some reason return wear rarity so need to blank them out so they aren't added to the inventory list
+                        start4 = inventory.IndexOf("Exterior:", end2);
+                        if (start4 >= 0 && start4 < start && !item.Contains("Case") && !item.Contains("Graffiti")) //Some items like graffiti for some reason return wear rarity so need to blank them out so they aren't added to the inventory list
                         {
-                            start4 = inventory.IndexOf("Exterior:", end2);
                             end4 = inventory.IndexOf("\"", start4);
                             int length4 = (end4 - start4 - 10);
                             wear = inventory.Substring(start4 + 10, length4);
@@ -277,7 +289,7 @@ namespace CSGOApp
                             wear = "NULL";
                         }
 
-                        if (wear != "NULL" || !item.Contains("Music"))
+                        if (wear != "NULL" && !item.Contains("Music"))
                         {
                             CompareItem1 childForm = new CompareItem1();
                             childForm.item = item;
@@ -399,24 +411,24 @@ namespace CSGOApp
                 }
 
                 // The price is raised to a 0.03 floor, which also catches negative amounts.
-                // Convert.ToDecimal uses the current culture, so a decimal comma or a leftover
-                // symbol throws and goes to the catch.
-                if (Convert.ToDecimal(marketPrice) < 0.03m)
+                // Steam writes the price with a decimal dot, so it is read in the invariant
+                // culture, and a leftover symbol throws and goes to the catch.
+                if (Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture) < 0.03m)
                 {
                     marketPrice = "0.03";
                 }
 
                 //Add price to running total
-                total1 = total1 + Convert.ToDecimal(marketPrice);
+                total1 = total1 + Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture);
 
                 string newVal = marketPrice;
-                decimal newVal2 = Convert.ToDecimal(newVal);
+                decimal newVal2 = Convert.ToDecimal(newVal, CultureInfo.InvariantCulture);
                 // This takes 15% off and rounds to 2 decimals. For example, 1.00 becomes 0.85 and
                 // 0.10 becomes 0.085, which rounds to 0.08 (banker's rounding).
                 newVal2 = Math.Round(newVal2 - (newVal2 * 0.15m), 2);
                 // An item at the 0.03 floor counts as 0.01 after fees, instead of 0.0255, which
                 // would round to 0.03.
-                if (Convert.ToDecimal(marketPrice) <= 0.03m)
+                if (Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture) <= 0.03m)
                 {
                     newVal2 = 0.01m;
                 }
@@ -484,18 +496,18 @@ namespace CSGOApp
                     currencySymbol = "$";
                 }
 
-                if (Convert.ToDecimal(marketPrice) < 0.03m)
+                if (Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture) < 0.03m)
                 {
                     marketPrice = "0.03";
                 }
 
                 //Add price to running total
-                total2 = total2 + Convert.ToDecimal(marketPrice);
+                total2 = total2 + Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture);
 
                 string newVal = marketPrice;
-                decimal newVal2 = Convert.ToDecimal(newVal);
+                decimal newVal2 = Convert.ToDecimal(newVal, CultureInfo.InvariantCulture);
                 newVal2 = Math.Round(newVal2 - (newVal2 * 0.15m), 2);
-                if (Convert.ToDecimal(marketPrice) <= 0.03m)
+                if (Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture) <= 0.03m)
                 {
                     newVal2 = 0.01m;
                 }
