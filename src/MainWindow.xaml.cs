@@ -56,7 +56,7 @@ namespace CSGOApp
 
         /// <summary>
         /// Downloads the remote README and offers the update download unless the README contains
-        /// this build's version string.
+        /// this build's version string. When the README can't be read, nothing is offered.
         /// </summary>
         private void CheckUpdate()
         {
@@ -65,7 +65,10 @@ namespace CSGOApp
             {
                 text = APICalls.Request("https://updates.example/CSGOapp/master/README.md");
             }
-            catch { }
+            catch
+            {
+                return;
+            }
 
             if (text.Contains(version))
             {
@@ -79,7 +82,9 @@ namespace CSGOApp
                 if (result == MessageBoxResult.Yes)
                 {
                     Process.Start("https://updates.example/CSGOapp/master/CSGOApp.exe");
-                    this.Close();
+                    // This runs in the constructor, and a window closed before it is shown can't
+                    // be shown, so it closes once it has loaded.
+                    Loaded += (s, e) => this.Close();
                 }
             }
         }
