@@ -58,6 +58,7 @@ namespace CSGOApp
                 cmbWeaponsL.Items.Add(line);
                 cmbWeaponsR.Items.Add(line);
             }
+            streamReader.Close();
         }
 
         private void UpdateSkins(object _sender, bool _left)
