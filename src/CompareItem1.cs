@@ -65,8 +65,8 @@ namespace CSGOApp
         }
 
         /// <summary>
-        /// Clicking the image toggles selection. Deselecting restores the rarity colour, so rarity
-        /// must still hold its loaded value.
+        /// Clicking the image toggles selection. Deselecting restores the rarity colour, or the
+        /// default one when no rarity name matches, so rarity must still hold its loaded value.
         /// </summary>
         private void itemImage_Click(object sender, EventArgs e)
         {
@@ -77,6 +77,7 @@ namespace CSGOApp
             }
             else
             {
+                this.ResetBackColor();
                 GetRarityColour();
                 Selected = false;
             }
