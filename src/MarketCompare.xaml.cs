@@ -40,14 +40,14 @@ namespace CSGOApp
             // A line without " | ", such as the empty first line that Market.SaveToFile leaves in
             // a new skin file, is skipped.
             StreamReader sr = new StreamReader(skinFilePath);
-            string files;
-            while ((files = sr.ReadLine()) != null)
+            string line;
+            while ((line = sr.ReadLine()) != null)
             {
-                int iend = files.IndexOf(" | ");
+                int iend = line.IndexOf(" | ");
                 if (iend < 0)
                     continue;
-                string weaponName = files.Substring(0, iend);
-                string skinName = files.Substring(iend + 3);
+                string weaponName = line.Substring(0, iend);
+                string skinName = line.Substring(iend + 3);
                 if (_weaponName == weaponName)
                     _cmbSkins.Items.Add(skinName);
             }
@@ -68,19 +68,19 @@ namespace CSGOApp
                 return;
             }
 
-            string up1 = cmbWeaponsL.Text;
-            string up2 = cmbSkinL.Text;
-            string up3 = cmbConditionL.Text;
-            string rp1 = cmbWeaponsR.Text;
-            string rp2 = cmbSkinR.Text;
-            string rp3 = cmbConditionR.Text;
+            string weaponL = cmbWeaponsL.Text;
+            string skinL = cmbSkinL.Text;
+            string conditionL = cmbConditionL.Text;
+            string weaponR = cmbWeaponsR.Text;
+            string skinR = cmbSkinR.Text;
+            string conditionR = cmbConditionR.Text;
 
             // Names are built as "Weapon | Skin (Condition)", for example "AK-47 | Redline
             // (Field-Tested)".
-            Tuple<string, string> leftSkinMedVol = GetSkinMedVol($"{up1} | {up2} ({up3})");
-            Tuple<string, string> leftSkinImg = GetSkinImgRar($"{up1} | {up2} ({up3})");
-            Tuple<string, string> rightSkinMedVol = GetSkinMedVol($"{rp1} | {rp2} ({rp3})");
-            Tuple<string, string> rightSkinImg = GetSkinImgRar($"{rp1} | {rp2} ({rp3})");
+            Tuple<string, string> leftSkinMedVol = GetSkinMedVol($"{weaponL} | {skinL} ({conditionL})");
+            Tuple<string, string> leftSkinImg = GetSkinImgRar($"{weaponL} | {skinL} ({conditionL})");
+            Tuple<string, string> rightSkinMedVol = GetSkinMedVol($"{weaponR} | {skinR} ({conditionR})");
+            Tuple<string, string> rightSkinImg = GetSkinImgRar($"{weaponR} | {skinR} ({conditionR})");
 
             // Only the "r" and "v" markers return early; any other null median falls through to
             // the display code and float.Parse.
@@ -88,12 +88,12 @@ namespace CSGOApp
             {
                 if (leftSkinMedVol.Item2 == "r")
                 {
-                    txtErrorL.Text = $"Invalid Skin Name '{up2}'";
+                    txtErrorL.Text = $"Invalid Skin Name '{skinL}'";
                     return;
                 }
                 else if (leftSkinMedVol.Item2 == "v")
                 {
-                    txtErrorL.Text = $"Skin has too little volume";
+                    txtErrorL.Text = "Skin has too little volume";
                     return;
                 }
             }
@@ -101,12 +101,12 @@ namespace CSGOApp
             {
                 if (rightSkinMedVol.Item2 == "r")
                 {
-                    txtErrorR.Text = $"Invalid Skin Name '{rp2}'";
+                    txtErrorR.Text = $"Invalid Skin Name '{skinR}'";
                     return;
                 }
                 else if (rightSkinMedVol.Item2 == "v")
                 {
-                    txtErrorR.Text = $"Skin has too little volume";
+                    txtErrorR.Text = "Skin has too little volume";
                     return;
                 }
             }
