@@ -98,7 +98,7 @@ namespace CSGOApp
             SaveToFile(weaponName, skinName);
 
             //Display everything for the user to see!
-            txtPrice.Text = "Median Price: " + ( MainWindow.SymbolFromNum(Settings.currency) ) + skinMedVol.Item1;
+            txtPrice.Text = "Median Price: " + MainWindow.SymbolFromNum(Settings.currency) + skinMedVol.Item1;
             txtVolume.Text = "Volume: " + skinMedVol.Item2;
             imgSkin.Source = MainWindow.ImageFromUrl(skinImgRar.Item1);
             SolidColorBrush scb = new SolidColorBrush(MainWindow.GetSkinRarityColour(skinImgRar.Item2));
@@ -117,7 +117,7 @@ namespace CSGOApp
             }
 
             //Display the estimated price
-            txtTax.Text = "After Steam Tax: "+ (MainWindow.SymbolFromNum(Settings.currency)) + val.ToString();
+            txtTax.Text = "After Steam Tax: " + MainWindow.SymbolFromNum(Settings.currency) + val.ToString();
         }
 
         /// <summary>
@@ -127,15 +127,12 @@ namespace CSGOApp
         /// <param name="skinName">The skin name</param>
         private void SaveToFile(string weaponName, string skinName)
         {
-            using (StreamReader sr = File.OpenText(MainWindow.skinFilePath))
+            string[] weaponSkins = File.ReadAllLines(MainWindow.skinFilePath);
+            for (int i = 0; i < weaponSkins.Length; i++)
             {
-                string[] weaponSkins = File.ReadAllLines(MainWindow.skinFilePath);
-                for (int i = 0; i < weaponSkins.Length; i++)
+                if (weaponName + " | " + skinName == weaponSkins[i])
                 {
-                    if (weaponName + " | " + skinName == weaponSkins[i])
-                    {
-                        return;
-                    }
+                    return;
                 }
             }
 
