@@ -393,20 +393,20 @@ namespace CSGOApp
                 //Market Price
                 if (currency == "2")
                 {
-                    int value = priceData.IndexOf("median_price");
-                    int end2 = priceData.IndexOf("}", value);
+                    int start2 = priceData.IndexOf("median_price");
+                    int end2 = priceData.IndexOf("}", start2);
                     // The GBP offset of 21 also skips a two-byte pound sign after median_price":".
                     // USD uses 16 below, and both drop the closing quote.
-                    int length2 = (end2 - 1) - value - 21;
-                    marketPrice = priceData.Substring(value + 21, length2);
+                    int length2 = (end2 - 1) - start2 - 21;
+                    marketPrice = priceData.Substring(start2 + 21, length2);
                     currencySymbol = "£";
                 }
                 if (currency == "1")
                 {
-                    int value = priceData.IndexOf("median_price");
-                    int end2 = priceData.IndexOf("}", value);
-                    int length2 = (end2 - 1) - value - 16;
-                    marketPrice = priceData.Substring(value + 16, length2);
+                    int start2 = priceData.IndexOf("median_price");
+                    int end2 = priceData.IndexOf("}", start2);
+                    int length2 = (end2 - 1) - start2 - 16;
+                    marketPrice = priceData.Substring(start2 + 16, length2);
                     currencySymbol = "$";
                 }
 
@@ -421,18 +421,17 @@ namespace CSGOApp
                 //Add price to running total
                 total1 = total1 + Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture);
 
-                string newVal = marketPrice;
-                decimal newVal2 = Convert.ToDecimal(newVal, CultureInfo.InvariantCulture);
+                decimal afterTax = Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture);
                 // This takes 15% off and rounds to 2 decimals. For example, 1.00 becomes 0.85 and
                 // 0.10 becomes 0.085, which rounds to 0.08 (banker's rounding).
-                newVal2 = Math.Round(newVal2 - (newVal2 * 0.15m), 2);
+                afterTax = Math.Round(afterTax - (afterTax * 0.15m), 2);
                 // An item at the 0.03 floor counts as 0.01 after fees, instead of 0.0255, which
                 // would round to 0.03.
                 if (Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture) <= 0.03m)
                 {
-                    newVal2 = 0.01m;
+                    afterTax = 0.01m;
                 }
-                taxTotal1 = taxTotal1 + newVal2;
+                taxTotal1 = taxTotal1 + afterTax;
             }
             catch (Exception x)
             {
@@ -480,19 +479,19 @@ namespace CSGOApp
                 //Market Price
                 if (currency == "2")
                 {
-                    int value = priceData.IndexOf("median_price");
-                    int end2 = priceData.IndexOf("}", value);
-                    int length2 = (end2 - 1) - value - 21;
-                    marketPrice = priceData.Substring(value + 21, length2);
+                    int start2 = priceData.IndexOf("median_price");
+                    int end2 = priceData.IndexOf("}", start2);
+                    int length2 = (end2 - 1) - start2 - 21;
+                    marketPrice = priceData.Substring(start2 + 21, length2);
                     currencySymbol = "£";
                 }
 
                 if (currency == "1")
                 {
-                    int value = priceData.IndexOf("median_price");
-                    int end2 = priceData.IndexOf("}", value);
-                    int length2 = (end2 - 1) - value - 16;
-                    marketPrice = priceData.Substring(value + 16, length2);
+                    int start2 = priceData.IndexOf("median_price");
+                    int end2 = priceData.IndexOf("}", start2);
+                    int length2 = (end2 - 1) - start2 - 16;
+                    marketPrice = priceData.Substring(start2 + 16, length2);
                     currencySymbol = "$";
                 }
 
@@ -504,14 +503,13 @@ namespace CSGOApp
                 //Add price to running total
                 total2 = total2 + Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture);
 
-                string newVal = marketPrice;
-                decimal newVal2 = Convert.ToDecimal(newVal, CultureInfo.InvariantCulture);
-                newVal2 = Math.Round(newVal2 - (newVal2 * 0.15m), 2);
+                decimal afterTax = Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture);
+                afterTax = Math.Round(afterTax - (afterTax * 0.15m), 2);
                 if (Convert.ToDecimal(marketPrice, CultureInfo.InvariantCulture) <= 0.03m)
                 {
-                    newVal2 = 0.01m;
+                    afterTax = 0.01m;
                 }
-                taxTotal2 = taxTotal2 + newVal2;
+                taxTotal2 = taxTotal2 + afterTax;
             }
             catch (Exception x)
             {
