@@ -78,13 +78,7 @@ namespace CSGOApp
                         return;
                     }
                 }
-                _friends.Add(new Friend
-                {
-                    username = _newFriend.username,
-                    steamID = _newFriend.steamID,
-                    iconURL = _newFriend.iconURL,
-                    profileURL = _newFriend.profileURL
-                });
+                _friends.Add(_newFriend);
 
             }
 
