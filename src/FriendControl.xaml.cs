@@ -32,10 +32,7 @@ namespace CSGOApp
         /// </summary>
         public void ShowFriend(Friend _friend)
         {
-            friend.username = _friend.username;
-            friend.steamID = _friend.steamID;
-            friend.iconURL = _friend.iconURL;
-            friend.profileURL = _friend.profileURL;
+            friend = _friend;
             CheckFriends();
             txtName.Text = _friend.username;
             imgProfile.Source = ImageFromUrl(_friend.iconURL);
